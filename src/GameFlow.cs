@@ -19,7 +19,7 @@ public class GameFlow : MonoSingleton<GameFlow>
     {
         get
         {
-            return false;
+            return m_IsInternationalVersion;
         }
     } 
 
