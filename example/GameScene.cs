@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 
 /// <summary>
 /// The game's scene, built from the game's own classes and wired as the engine would load it, and the
@@ -195,6 +196,8 @@ public class GameScene
 		spawner.velocity = 600f;
 		spawner.paralaxMultiplier = paralaxMultiplier;
 		spawner.numberOfInstancesPerPrefab = 2;
+		// The editor, which runs the spawner in edit mode, saves the pool's size with the scene.
+		typeof(BlockSpawner).GetField("currentNumberOfInstancesPerPrefab", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(spawner, 2);
 		spawner.blockList.AddRange(ids);
 		spawner.loopIndex = 1;
 		spawner.blockPrefabs = new Block[ids.Length];
