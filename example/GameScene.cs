@@ -134,13 +134,21 @@ public class GameScene
 		List<string> shown = new List<string>();
 		List<string> labels = new List<string>();
 		Look(root.transform, 0, true, shown, labels);
-		IEnumerable<string> blocks = Enumerable.Range(0, flow.game.obstableSpawner.transform.childCount)
-			.Select(i => flow.game.obstableSpawner.transform.GetChild(i).GetComponent<Block>())
-			.Where(block => block.Active).OrderBy(block => block.transform.localPosition.x)
+		IEnumerable<string> blocks = ActiveBlocks()
 			.Select(block => block.id + " at " + block.transform.localPosition.x.ToString("0", CultureInfo.InvariantCulture));
 		return "Screens: " + string.Join(", ", shown) + "\n" + string.Join("", labels)
 			+ "Fuel needle: " + gauge.meter.transform.localEulerAngles.z.ToString("0", CultureInfo.InvariantCulture) + " degrees\n"
 			+ "Blocks: " + string.Join(", ", blocks);
+	}
+
+	/// <summary>
+	/// The obstacle layer's active blocks, left to right.
+	/// </summary>
+	public Block[] ActiveBlocks()
+	{
+		Transform layer = flow.game.obstableSpawner.transform;
+		return Enumerable.Range(0, layer.childCount).Select(i => layer.GetChild(i).GetComponent<Block>())
+			.Where(block => block.Active).OrderBy(block => block.transform.localPosition.x).ToArray();
 	}
 
 	private void Look(Transform transform, float y, bool visible, List<string> shown, List<string> labels)
@@ -197,7 +205,7 @@ public class GameScene
 		spawner.paralaxMultiplier = paralaxMultiplier;
 		spawner.numberOfInstancesPerPrefab = 2;
 		// The editor, which runs the spawner in edit mode, saves the pool's size with the scene.
-		typeof(BlockSpawner).GetField("currentNumberOfInstancesPerPrefab", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(spawner, 2);
+		typeof(BlockSpawner).GetField("currentNumberOfInstancesPerPrefab", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(spawner, spawner.numberOfInstancesPerPrefab);
 		spawner.blockList.AddRange(ids);
 		spawner.loopIndex = 1;
 		spawner.blockPrefabs = new Block[ids.Length];

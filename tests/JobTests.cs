@@ -56,8 +56,7 @@ public class JobTests : SceneTest
 		for (int frame = 0; frame < 700; frame++)
 		{
 			Engine.Step(1f / 60f);
-			Block[] active = Enumerable.Range(0, spawner.transform.childCount).Select(i => spawner.transform.GetChild(i).GetComponent<Block>())
-				.Where(block => block.Active).OrderBy(block => block.transform.localPosition.x).ToArray();
+			Block[] active = scene.ActiveBlocks();
 			Assert.True(active.Sum(block => block.size) >= spawner.width + spawner.safeZone);
 			Assert.All(active, block => Assert.True(block.transform.localPosition.x >= -(block.size + spawner.safeZone)));
 			if (active.Last() != last)
