@@ -39,8 +39,7 @@ public class GameData : MonoSingleton<GameData>
 
     public void AddScore(float score)
     {
-    	if (scores.IsNullOrEmpty())
-    		LoadScores();
+    	LoadScores();
 
     	// The list briefly holds six entries. The descending sort puts the new score in rank
     	// order, and SaveScores writes only the first five, which drops the lowest.
