@@ -76,7 +76,7 @@ public class BlockSpawner : MonoBehaviour
 
 			for (int i = 0; i < numberOfInstancesPerPrefab; i++)
 			{
-				Block instance = Instantiate(prefab) as Block;
+				Block instance = Instantiate(prefab);
 				instances.Add(instance);
 				instance.transform.parent = this.transform;
 				instance.transform.localPosition = Vector3.zero;
