@@ -161,7 +161,7 @@ public class Block : MonoBehaviour
         TurboBlock07,
         TurboBlock08,
         TurboBlock09,
-        TurboBlock00,
+        TurboBlock10,
         TurboBlock11,
         TurboBlock12,
         TurboBlock13,
