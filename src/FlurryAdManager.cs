@@ -8,7 +8,7 @@ public class FlurryAdManager : MonoBehaviour
 	const string apiKey = "YOUR_FLURRY_API_KEY";
 	const string adSpaceTop = "NorbeTo Angrybert Android adspace";
 	const string adSpaceBottom = "NorbeTo Angrybert Android adspace bottom";
-	const long adFetchTimeout = 1000l;
+	const long adFetchTimeout = 1000L;
 
 	FlurryAdPlacement adPlacement;
 	bool show;
